@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class EnemySpawnPoint : MonoBehaviour
+{
+    void Start()
+    {
+        
+    }
+
+    void Update()
+    {
+        
+    }
+}
