@@ -84,6 +84,7 @@ public static class Stage
         ManaMeter mana = UI("ManaMeter", ui.transform, typeof(ManaMeter)).GetComponent<ManaMeter>();
         mana.fill = (RectTransform)UI("Fill", mana.transform).transform;
         mana.fill.sizeDelta = new Vector2(20, 0);
+        manager.manaMeter = mana;
 
         CustomCursor cursor = UI("Cursor", null, typeof(CustomCursor)).GetComponent<CustomCursor>();
         UI("Text", cursor.transform, typeof(TMP_Text));

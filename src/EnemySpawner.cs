@@ -56,11 +56,11 @@ public class EnemySpawner : MonoBehaviour
         List<Enemy> enemiesToSpawn = new List<Enemy>();
         // Keeps drawing random prefabs until points run out or nothing fits the remainder.
         while (points > 0) {
-            if (prefabs.FindAll(p => p.points <= points).Count <= 0) {
+            List<Enemy> fits = prefabs.FindAll(p => p.points <= points);
+            if (fits.Count <= 0) {
                 break;
             }
-            // The pick is any prefab, not only ones that fit, so points can go below zero.
-            Enemy e = prefabs.RandomItem();
+            Enemy e = fits.RandomItem();
             enemiesToSpawn.Add(e);
             points -= e.points;
         }

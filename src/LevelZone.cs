@@ -77,8 +77,7 @@ public class LevelZone : MonoBehaviour
 
     public void SpawnEnemies(int points)
     {
-        // The points argument is not used; each wave is budgeted a fixed 10.
-        EnemySpawner.shared.SpawnEnemies(portals.RandomItem(), this, 10, enemies);
+        EnemySpawner.shared.SpawnEnemies(portals.RandomItem(), this, points, enemies);
     }
 
     public void SpawnFaries(int count)

@@ -5,6 +5,7 @@ public class UIManager : MonoBehaviour
     public CrystalMeter c1;
     public CrystalMeter c2;
     public CrystalMeter c3;
+    public ManaMeter manaMeter;
 
     public CanvasGroup uIControls;
 
@@ -22,6 +23,7 @@ public class UIManager : MonoBehaviour
         c1.SetFill(GD.crystals[0].health);
         c2.SetFill(GD.crystals[1].health);
         c3.SetFill(GD.crystals[2].health);
+        manaMeter.SetFill(GD.mana);
     }
 
     public void PlaySound(AudioClip clip)
