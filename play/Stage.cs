@@ -92,7 +92,9 @@ public static class Stage
         cursor.highlightColor = new Color(1, 0.9f, 0.3f, 1);
         cursor.shootColor = new Color(1, 0.3f, 0.3f, 1);
 
-        UI("Play", UI("MainMenu", null, typeof(Canvas), typeof(CanvasGroup), typeof(MainMenu)).transform, typeof(Button));
+        GameObject menu = UI("MainMenu", null, typeof(Canvas), typeof(CanvasGroup), typeof(MainMenu));
+        menu.GetComponent<Canvas>().enabled = false;
+        UI("Play", menu.transform, typeof(Button));
         Hidden(UI("Pause", null, typeof(Canvas), typeof(CanvasGroup), typeof(PauseScreen)));
         UI("Restart", Hidden(UI("GameOver", null, typeof(Canvas), typeof(CanvasGroup), typeof(GameOverScreen))).transform, typeof(Button));
         Make("JSManager", null, 0, 0, typeof(JSManager));
@@ -155,7 +157,7 @@ public static class Stage
         enemy.bodySr.sprite = new Sprite(name);
         enemy.bodySr.sharedMaterial = new Material("EnemyBody");
         enemy.bodySr.sharedMaterial.SetFloat("_Fade", 1);
-        Make("Particles", go.transform, 0, 0, typeof(ParticleSystem));
+        Make("Particles", go.transform, 0, 0, typeof(ParticleSystem)).GetComponent<ParticleSystem>().startColor = new Color(0.6f, 0.2f, 0.8f, 1);
         enemy.aClip = Clip(name + "Death");
         enemy.aClips = new List<AudioClip> { Clip("Attack1"), Clip("Attack2") };
         Host.Prefab(go);

@@ -24,12 +24,12 @@ namespace UnityEngine
         public static void Destroy(Object obj) { Destroy(obj, 0); }
 
         /// <summary>
-        /// Removes the object and its children at the end of the frame, or after t seconds of scaled
-        /// time.
+        /// Removes a GameObject and its children at the end of the frame, or after t seconds of
+        /// scaled time. The scripts destroy only GameObjects.
         /// </summary>
         public static void Destroy(Object obj, float t)
         {
-            Host.destroys.Add((obj as GameObject ?? ((Component)obj).gameObject, Host.time + t));
+            Host.destroys.Add(((GameObject)obj, Host.time + t));
         }
 
         public static void DontDestroyOnLoad(Object target)
