@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -48,6 +49,11 @@ static class Game
     }
 
     public static T Get<T>(string name) { return GameObject.Find(name).GetComponent<T>(); }
+
+    public static ParticleSystem[] Portals()
+    {
+        return new[] { "Zone1", "Zone2", "Zone3" }.SelectMany(z => new[] { 1, 2 }.Select(i => Get<ParticleSystem>(z + "/Portal" + i + "/Particles"))).ToArray();
+    }
 
     public static Enemy Spawn(string kind, string zone, float x, float y)
     {

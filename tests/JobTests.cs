@@ -9,11 +9,6 @@ using Xunit;
 /// <summary>One test a job of ../shared/jobs.md, through the scenes as play/ builds them.</summary>
 public class JobTests
 {
-    static ParticleSystem[] Portals()
-    {
-        return new[] { "Zone1", "Zone2", "Zone3" }.SelectMany(z => new[] { 1, 2 }.Select(i => Game.Get<ParticleSystem>(z + "/Portal" + i + "/Particles"))).ToArray();
-    }
-
     [Fact]
     public void SplashDriftsThenFadesIntoGameplay()
     {
@@ -142,9 +137,9 @@ public class JobTests
     {
         Game.Started();
         Game.Run(4.3f);
-        Assert.DoesNotContain(Portals(), p => p.isPlaying);
+        Assert.DoesNotContain(Game.Portals(), p => p.isPlaying);
         Game.Run(0.2f);
-        ParticleSystem open = Assert.Single(Portals(), p => p.isPlaying);
+        ParticleSystem open = Assert.Single(Game.Portals(), p => p.isPlaying);
         LevelZone zone = open.transform.parent.parent.GetComponent<LevelZone>();
         Game.Run(1.8f);
         Assert.False(zone.hasEnemies());

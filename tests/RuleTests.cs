@@ -111,11 +111,12 @@ public class RuleTests
         Game.Started();
         Game.Get<Crystal>("Zone1/Crystal").TakeDamage(100);
         Game.Get<Crystal>("Zone3/Crystal").TakeDamage(100);
+        ParticleSystem[] portals = Game.Portals();
         bool zone2 = false;
         for (int i = 0; i < 60 * 25; i++) {
             Game.Run(Game.Frame);
-            Assert.False(new[] { "Zone1", "Zone3" }.Any(z => Game.Get<ParticleSystem>(z + "/Portal1/Particles").isPlaying || Game.Get<ParticleSystem>(z + "/Portal2/Particles").isPlaying));
-            zone2 |= Game.Get<ParticleSystem>("Zone2/Portal1/Particles").isPlaying || Game.Get<ParticleSystem>("Zone2/Portal2/Particles").isPlaying;
+            Assert.DoesNotContain(portals.Where(p => !p.transform.parent.parent.name.Equals("Zone2")), p => p.isPlaying);
+            zone2 |= portals.Any(p => p.isPlaying);
         }
         Assert.True(zone2);
     }
