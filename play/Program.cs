@@ -99,7 +99,7 @@ public static class Program
         if (zones == null || zones.GetComponent<ZoneManager>().zones == null) return s;
         foreach (LevelZone zone in zones.GetComponent<ZoneManager>().zones) {
             s += " | " + zone.name + " crystal=" + Show(zone.crystal.health);
-            foreach (Enemy e in zone.GetComponentsInChildren<Enemy>()) s += " " + e.name.Replace("(Clone)", "") + Pixel(e.transform.position, camera);
+            foreach (Enemy e in zone.GetComponentsInChildren<Enemy>()) s += " " + e.name.Replace("(Clone)", "") + "[" + Show(e.health) + "]" + Pixel(e.transform.position, camera);
         }
         return s;
     }
