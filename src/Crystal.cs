@@ -36,7 +36,7 @@ public class Crystal : MonoBehaviour
         if (health <= 0) {
             health = 0;
             alive = false;
-            animator.StopPlayback();
+            animator.speed = 0;
             // Game over happens only when no crystal in GD.crystals is still alive.
             if (GD.crystals.FindAll(c=>{return c.alive;}).Count == 0) {
                 GD.ShowGameOver();

@@ -26,9 +26,9 @@ public class PauseScreen : MonoBehaviour
         if (GD.isPaused) {
             canvas.enabled = true;
             AnimHelper.FadeIn(canvasGroup, fadeTime, delegate {
-                // Time stops only after the fade-in finishes. The fade runs on Time.deltaTime,
-                // which is 0 at timeScale 0, so it would stall.
-                Time.timeScale = 0;
+                // Time stops only after the fade-in finishes, if the game is still paused. The fade
+                // runs on Time.deltaTime, which is 0 at timeScale 0, so it would stall.
+                if (GD.isPaused) Time.timeScale = 0;
             });
         } else {
             // Time resumes before fading out, for the same reason.

@@ -55,7 +55,7 @@ public class PlayerContoller : MonoBehaviour
     }
 
     public bool IsGrounded() {
-        return Physics.Raycast(transform.position, -Vector3.up, 5);
+        return Physics2D.Raycast(transform.position, -Vector2.up, 5);
     }
 
     void Shoot() {

@@ -13,13 +13,13 @@ public class Portal : MonoBehaviour
     }
 
     /// <summary>
-    /// The sprite appears 1 s after the particles start.
+    /// The sprite appears 1 s after the particles start, unless they have stopped by then.
     /// </summary>
     public void StartPortal()
     {
         ps.Play();
         AnimHelper.Delay(1.0f, ()=>{
-            sr.enabled = true;
+            if (ps.isEmitting) sr.enabled = true;
         });
         AudioSource.PlayClipAtPoint(aClip, transform.position);
     }

@@ -179,7 +179,7 @@ public class JobTests
         Assert.InRange(Game.Get<RectTransform>("ManaMeter/Fill").sizeDelta.y, 6, 12);
         crystal.TakeDamage(40);
         Assert.False(crystal.alive);
-        Assert.False(Game.Get<Animator>("Zone1/Crystal/Glow").playing);
+        Assert.Equal(0, Game.Get<Animator>("Zone1/Crystal/Glow").speed);
     }
 
     [Fact]
@@ -209,6 +209,11 @@ public class JobTests
         Assert.Equal(1, Time.timeScale);
         Game.Run(0.5f);
         Assert.False(Game.Get<Canvas>("Pause").enabled);
+        // P twice within the fade leaves time running.
+        Game.Hold(KeyCode.P, Game.Frame);
+        Game.Hold(KeyCode.P, Game.Frame);
+        Game.Run(0.5f);
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]

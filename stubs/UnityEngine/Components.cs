@@ -91,16 +91,15 @@ namespace UnityEngine
     public sealed class Animator : Behaviour
     {
         public float speed = 1;
-        public bool playing = true;
         public float normalizedTime;
-        public void Play(int stateNameHash, int layer, float normalizedTime) { playing = true; this.normalizedTime = normalizedTime; }
+        public void Play(int stateNameHash, int layer, float normalizedTime) { this.normalizedTime = normalizedTime; }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { fullPathHash = gameObject.name.GetHashCode() }; }
-        public void StopPlayback() { playing = false; }
     }
 
     public sealed class ParticleSystem : Component
     {
         public bool isPlaying { get; private set; } = true;
+        public bool isEmitting { get { return isPlaying; } }
         public Color startColor = Color.white;
         public float startSpeed = 5, startSize = 1, gravityModifierMultiplier, rateOverTime = 10;
         public bool sizeBySpeedEnabled = true;
@@ -215,22 +214,28 @@ namespace UnityEngine
 
     public sealed class BoxCollider2D : Collider2D { }
 
-    public static class Physics
+    public struct RaycastHit2D
+    {
+        public Collider2D collider;
+        public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
+    }
+
+    public static class Physics2D
     {
         /// <summary>
-        /// True when the ray meets a live box within distance; a box that holds the origin does
+        /// Hits a live box that the ray meets within distance; a box that holds the origin does
         /// not count.
         /// </summary>
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance)
+        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance)
         {
-            Vector3 d = direction / direction.magnitude;
+            Vector3 d = (Vector3)direction / ((Vector3)direction).magnitude;
             foreach (Collider2D c in Host.Live<Collider2D>()) {
                 if (!c.enabled || c.Holds(origin)) continue;
                 Vector3 lo = c.transform.position - (Vector3)c.size / 2, hi = c.transform.position + (Vector3)c.size / 2;
-                double near = 0, far = maxDistance;
-                if (Slab(origin.x, d.x, lo.x, hi.x, ref near, ref far) && Slab(origin.y, d.y, lo.y, hi.y, ref near, ref far)) return true;
+                double near = 0, far = distance;
+                if (Slab(origin.x, d.x, lo.x, hi.x, ref near, ref far) && Slab(origin.y, d.y, lo.y, hi.y, ref near, ref far)) return new RaycastHit2D { collider = c };
             }
-            return false;
+            return new RaycastHit2D();
         }
 
         static bool Slab(float o, float d, float lo, float hi, ref double near, ref double far)
