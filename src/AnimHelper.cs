@@ -30,14 +30,12 @@ public class AnimHelper : MonoBehaviour
     /// every frame until each ends.
     /// </summary>
     public static Anim AnimatePosition (GameObject go, Vector3 end, float seconds, Del callback = null) {
-        Coroutine c = instance.StartCoroutine(MoveTo(go, end, seconds, callback));
-        return new Anim(c);
+        return new Anim(instance.StartCoroutine(MoveTo(go, end, seconds, callback)));
     }
 
     public static Anim AnimatePositionLinear (GameObject go, Vector3 end, float seconds, Del callback = null)
     {
-        Coroutine c = instance.StartCoroutine(MoveToLinear(go, end, seconds, callback));
-        return new Anim(c);
+        return new Anim(instance.StartCoroutine(MoveToLinear(go, end, seconds, callback)));
     }
 
     /// <summary>

@@ -12,9 +12,8 @@ public class Cam : MonoBehaviour
     /// at 1920x1080 gives a view 10 high and about 17.8 wide.
     /// </summary>
     public static Bounds OrthographicBounds () {
-        float screenAspect = (float) Screen.width / (float) Screen.height;
+        float screenAspect = (float) Screen.width / Screen.height;
         float cameraHeight = Cam.main.orthographicSize * 2;
-        Bounds bounds = new Bounds (Cam.main.transform.position, new Vector3 (cameraHeight * screenAspect, cameraHeight, 0));
-        return bounds;
+        return new Bounds (Cam.main.transform.position, new Vector3 (cameraHeight * screenAspect, cameraHeight, 0));
     }
 }

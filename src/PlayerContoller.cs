@@ -60,6 +60,6 @@ public class PlayerContoller : MonoBehaviour
 
     void Shoot() {
         // The bullet takes the aimer's rotation, and its own Start handles the movement.
-        Bullet b = GameObject.Instantiate(bullet, transform.position, aimer.rotation);
+        GameObject.Instantiate(bullet, transform.position, aimer.rotation);
     }
 }

@@ -51,11 +51,9 @@ public class WorldController : MonoBehaviour
     private void Shoot()
     {
         GD.mana -= 1;
-        Vector3 mC = Input.mousePosition;
         // With a perspective camera this maps to the near plane, so the bullet's z follows the
         // mouse's z of 0.
-        Vector3 wMC = Cam.main.ScreenToWorldPoint(mC);
-        Instantiate(bullet, wMC, Quaternion.identity);
+        Instantiate(bullet, Cam.main.ScreenToWorldPoint(Input.mousePosition), Quaternion.identity);
         CustomCursor.shared.Shoot();
     }
 }
