@@ -56,10 +56,10 @@ public class ZoneManager : MonoBehaviour
             // When the camera is in the first zone, the last moves to the front, keeping it
             // centered.
             if (current == 0) {
-                LevelZone oldSecond = zones.Last();
-                zones.Remove(oldSecond);
-                oldSecond.SetRight(zones.First().LeftX());
-                zones.Insert(0, oldSecond);
+                LevelZone oldLast = zones.Last();
+                zones.Remove(oldLast);
+                oldLast.SetRight(zones.First().LeftX());
+                zones.Insert(0, oldLast);
             }
             else if (current == 2) {
                 LevelZone oldFirst = zones.First();
